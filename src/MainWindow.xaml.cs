@@ -8,6 +8,43 @@ using System.Text.RegularExpressions;
 
 namespace DayZMonitor
 {
+    public partial class MainWindow : Window
+    {
+        // 監視するサーバーのデータベース
+        string str_connection = "server=localhost;database=hive;user id=monitor;password=monitor";
+        DispatcherTimer dtm_update = new DispatcherTimer();
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            dtm_update.Interval = TimeSpan.FromSeconds(5);
+            dtm_update.Tick += update;
+            dtm_update.Start();
+        }
+
+        private void update(object sender, EventArgs e)  //生存プレイヤーを読み込んでマーカーを置き直す
+        {
+            DataTable dtb_players = new DataTable();
+            new MySqlDataAdapter("SELECT survivor.id, survivor.unique_id, profile.name, survivor.worldspace, survivor.inventory, survivor.backpack FROM survivor JOIN profile ON profile.unique_id = survivor.unique_id WHERE survivor.is_dead = 0", str_connection).Fill(dtb_players);
+            map.Children.Clear();
+            foreach (DataRow row in dtb_players.Rows)
+            {
+                pdata p = new pdata(row);
+                if (p.available)
+                {
+                    MapMarker mkr = new MapMarker(p.posX, p.posY, p.name + "\r\n" + p.equipment + "\r\n" + p.inventory + "\r\n" + p.backpack, "player");
+                    mkr.MouseLeftButtonDown += marker_click;
+                    map.Children.Add(mkr);
+                }
+            }
+        }
+
+        private void marker_click(object sender, System.Windows.Input.MouseButtonEventArgs e)  //クリックしたプレイヤーの装備を表示
+        {
+            txt_gear.Text = ((MapMarker)sender).inventory;
+        }
+    }
+
     public class pdata  //プレイヤーのデータを保存する自作クラス
     {
         public bool available  //取得されているかいないか
