@@ -124,9 +124,6 @@ namespace DayZMonitor
             bool ble_tmpdata3 = double.TryParse(mtc_rawcdata.Groups[3].ToString(), out db_tmpdata3);
             if (!ble_tmpdata1 || !ble_tmpdata2 || !ble_tmpdata3)
             {
-                db_tmpdata = 0;
-                db_tmpdata2 = 0;
-                db_tmpdata3 = 0;
                 return false;
             }
             posAngle = db_tmpdata;
